@@ -125,9 +125,9 @@ namespace CtgEditor.Misc
 
         internal static CtgBase_VM GenerateCtgManagePresetsVm(CtgEditorConfig ctgEditorConfig, Window window)
         {
-            // Multiplies the width argument by 10; for example, -width80 gives a minimum width of
-            // 800. A width of 0 gives 0.
-            var ctgEditorMinWidth = (double)ctgEditorConfig.Width * 10;
+            // The view is as wide as the window that SetupWindow makes from -width; for example,
+            // -width800 gives a minimum width of 800. A width of 0 gives 0.
+            var ctgEditorMinWidth = (double)ctgEditorConfig.Width;
             var viewModel = new CtgManagePresets_VM(ctgEditorConfig, ctgEditorMinWidth);
             viewModel.RequestClose += () =>
             {
