@@ -27,8 +27,8 @@ namespace CtgEditor.Constants
         /// <summary>
         /// Resolved against RootPath, so the images must sit in this folder beside the executable.
         /// </summary>
-        internal static readonly string RELATIVE_SIMDESIGNER_ICON_PATH = $"{RELATIVE_IMAGE_FOLDER_PATH}{"simdesigner.png"}";
-        internal static readonly string RELATIVE_DEFAULT_ICON_PATH = $"{RELATIVE_IMAGE_FOLDER_PATH}{"default.png"}";
+        internal static readonly string RELATIVE_SIMDESIGNER_ICON_PATH = $"{RELATIVE_IMAGE_FOLDER_PATH}simdesigner.png";
+        internal static readonly string RELATIVE_DEFAULT_ICON_PATH = $"{RELATIVE_IMAGE_FOLDER_PATH}default.png";
 
     }
 }
