@@ -24,9 +24,7 @@ namespace CtgEditor.Misc
     {
         internal static string GetServerPatterns()
         {
-            // Must match CommonConstants.CTG_MANIFEST_RESOURCE_STREAM_NAME; the two strings are
-            // kept separately.
-            var resourceName = "CtgEditor.Resources.ZalrevelCtgPresets.xml";
+            var resourceName = CommonConstants.CTG_MANIFEST_RESOURCE_STREAM_NAME;
             try
             {
                 // If the resource is absent the stream is null, the StreamReader constructor
