@@ -85,7 +85,7 @@ namespace CtgEditor.Misc
 
         internal static CtgBase_VM GenerateCtgSetupVm(CtgEditorConfig ctgEditorConfig, Window window)
         {
-            var title = Translator.gettextTranslate($"{CommonConstants.CTG_EDITOR_TITLE}", false);
+            var title = Translator.gettextTranslate(CommonConstants.CTG_EDITOR_TITLE, false);
 
             // This is a static setting, so it applies to every grid view model in the process, not
             // only this one.
@@ -125,8 +125,7 @@ namespace CtgEditor.Misc
         {
             // The view is as wide as the window that SetupWindow makes from -width; for example,
             // -width800 gives a minimum width of 800. A width of 0 gives 0.
-            var ctgEditorMinWidth = (double)ctgEditorConfig.Width;
-            var viewModel = new CtgManagePresets_VM(ctgEditorConfig, ctgEditorMinWidth);
+            var viewModel = new CtgManagePresets_VM(ctgEditorConfig, ctgEditorConfig.Width);
             viewModel.RequestClose += () =>
             {
                 UpdateLocalPatterns(viewModel, ctgEditorConfig);
