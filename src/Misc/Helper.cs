@@ -274,17 +274,15 @@ namespace CtgEditor.Misc
 
         private static void HandleSelectedBaselineValues(CtgSetup_VM viewModel, string tempBaselineFile)
         {
-            var baselineValueString = new StringBuilder(string.Empty);
+            var baselineValueString = new StringBuilder();
 
             foreach (var baseline in viewModel.Live.BaseLines.Parameters)
             {
                 if (baseline.IsSelected)
                 {
-                    var attrType = baseline.Id;
-                    var attrValue = baseline.ValueString;
                     // The format is "id;value|" for each selected baseline, for example
                     // "3;120|5;60|". With nothing selected an empty file is written.
-                    baselineValueString.Append($"{attrType};{attrValue}|");
+                    baselineValueString.Append($"{baseline.Id};{baseline.ValueString}|");
                 }
             }
             try
