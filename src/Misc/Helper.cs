@@ -58,11 +58,11 @@ namespace CtgEditor.Misc
             var relativeIconPath = (ctgEditorConfig.IsSimdesigner ? CommonConstants.RELATIVE_SIMDESIGNER_ICON_PATH
                                                                   : CommonConstants.RELATIVE_DEFAULT_ICON_PATH);
 
-            var assemblyPath = Path.Combine(ctgEditorConfig.RootPath, relativeIconPath);
+            var iconPath = Path.Combine(ctgEditorConfig.RootPath, relativeIconPath);
 
             // new Uri needs an absolute path here, so RootPath must be a full directory, which it
             // is when taken from the executable path.
-            var uri = new Uri(assemblyPath);
+            var uri = new Uri(iconPath);
 
             try
             {
@@ -71,7 +71,7 @@ namespace CtgEditor.Misc
             }
             catch (FileNotFoundException fileNotFoundException)
             {
-                Log.Error(fileNotFoundException, $"File not found at GetApplicationIcon. Path: {assemblyPath}");
+                Log.Error(fileNotFoundException, $"File not found at GetApplicationIcon. Path: {iconPath}");
                 LleapEventHubHandlerService.Instance()
                     .SendGenericLogEventAsync(
                         Zalrevel.Events.Models.Enums.LogLevel.Error,
@@ -244,19 +244,19 @@ namespace CtgEditor.Misc
             // the caller without one.
             if (presetStrings.Count > 0)
             {
-                var settingsLocal = new CtgPatterns();
+                var selectedPatterns = new CtgPatterns();
 
                 foreach (var presetString in presetStrings)
                 {
-                    var patternType = new CtgPatternType();
+                    var pattern = new CtgPatternType();
                     // Each selected pattern string is parsed back into a typed pattern so that the
                     // whole set is written as one CtgPatterns document.
-                    patternType.FromXml(presetString);
-                    settingsLocal.PatternCol.Add(patternType);
+                    pattern.FromXml(presetString);
+                    selectedPatterns.PatternCol.Add(pattern);
                 }
                 try
                 {
-                    File.WriteAllText(tempFile, settingsLocal.ToXml());
+                    File.WriteAllText(tempFile, selectedPatterns.ToXml());
                 }
                 catch (Exception exception)
                 {
