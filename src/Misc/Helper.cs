@@ -161,8 +161,8 @@ namespace CtgEditor.Misc
             {
                 var argLowerCase = arg.ToLowerInvariant();
 
-                // The order of these checks matters wherever one prefix begins another. For
-                // example, "-tmp" is tested before "-top", and each comes first in its own branch.
+                // The order of these checks would matter if one prefix began another; none of
+                // them does.
                 if (argLowerCase.StartsWith(CommonConstants.LOCAL_PRESET_FILE))
                 {
                     ctgEditorConfig.LocalPresetFile = argLowerCase.Substring(CommonConstants.LOCAL_PRESET_FILE.Length);
