@@ -55,8 +55,8 @@ namespace CtgEditor.Misc
         internal static ImageSource GetApplicationIcon(CtgEditorConfig ctgEditorConfig)
         {
             // The simulation designer and the standalone launch show different icons.
-            var relativeIconPath = (ctgEditorConfig.IsSimdesigner ? CommonConstants.RELATIVE_SIMDESIGNER_ICON_PATH
-                                                                  : CommonConstants.RELATIVE_DEFAULT_ICON_PATH);
+            var relativeIconPath = ctgEditorConfig.IsSimdesigner ? CommonConstants.RELATIVE_SIMDESIGNER_ICON_PATH
+                                                                 : CommonConstants.RELATIVE_DEFAULT_ICON_PATH;
 
             var iconPath = Path.Combine(ctgEditorConfig.RootPath, relativeIconPath);
 
@@ -99,7 +99,7 @@ namespace CtgEditor.Misc
                 {
                     // The results are written only when launched with a temp file; a standalone
                     // run writes nothing back.
-                    if ((!string.IsNullOrEmpty(ctgEditorConfig.TempFile)) && !closeCalled)
+                    if (!string.IsNullOrEmpty(ctgEditorConfig.TempFile) && !closeCalled)
                     {
                         // Old temp files are deleted before new ones are written, so a cancelled
                         // dialog leaves no stale output for the caller to read.
